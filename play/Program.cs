@@ -13,6 +13,13 @@ Console.Write(Commands.Screen());
 string line;
 while (!quit && (line = Console.ReadLine()) != null)
 {
-    Commands.Run(line);
+    try
+    {
+        Commands.Run(line);
+    }
+    catch (Exception e)
+    {
+        Console.Error.WriteLine(e.Message);
+    }
     if (!quit) Console.Write(Commands.Screen());
 }
