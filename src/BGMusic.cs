@@ -62,12 +62,11 @@ public class BGMusic : MonoBehaviour
     }
 
     /// <summary>
-    /// This plays on a newly added source, not audioSource, so StopMusic and the two-argument
-    /// overload do not affect it.
+    /// This plays on audioSource, so StopMusic and the two-argument overload reach it.
     /// </summary>
     public void PlayMusic(AudioClip audioclip)
     {
-        AudioSource bgMusic = gameObject.AddComponent<AudioSource>();
+        AudioSource bgMusic = audioSource;
         bgMusic.clip = audioclip;
         bgMusic.Play();
         bgMusic.loop = true;

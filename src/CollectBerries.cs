@@ -4,7 +4,7 @@ using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 
 /// <summary>
-/// Picking up and placing berries; the static flag feeds tonight's attack chance.
+/// Picking up and placing berries; placing them feeds tonight's attack chance.
 /// </summary>
 public class CollectBerries : MonoBehaviour
 {
@@ -42,7 +42,7 @@ public class CollectBerries : MonoBehaviour
 
             BGMusic.instance.playSFX(Resources.Load<AudioClip>("Interact"));
             berries = false;
-
+            FindObjectOfType<DayTracker>().Food = true;
 
             exclaim.SetActive(!berryExclaimActive);
             berryExclaimActive = !berryExclaimActive;

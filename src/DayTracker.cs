@@ -53,7 +53,7 @@ public class DayTracker : MonoBehaviour
         playerMovement.LockMovement();
         FinalDayUI.SetActive(true);
         //calculate chance of attack
-        float chance = CalculateChanceOfAttack(TrustValues.pantherTrust, TrustValues.fenceIntegrity, CollectBerries.berries);
+        float chance = CalculateChanceOfAttack(TrustValues.pantherTrust, TrustValues.fenceIntegrity, Food);
 
         if (Random.value < chance)
         {

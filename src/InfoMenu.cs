@@ -5,8 +5,8 @@ public class InfoMenu : MonoBehaviour
     public GameObject infoMenu;
 
     /// <summary>
-    /// Both flags are static, so the menu state and the arrow state carry over across daily scene
-    /// reloads.
+    /// Both flags are static, so the arrow state carries over across daily scene reloads; the menu
+    /// state is reset on load, with the panel.
     /// </summary>
     public static bool isShowing = false;
 
@@ -27,9 +27,9 @@ public class InfoMenu : MonoBehaviour
      }
      
 
-        // The panel always starts hidden on load, even when isShowing is still true from the
-        // previous day.
+        // The panel always starts hidden on load, and isShowing with it.
         infoMenu.SetActive(false);
+        isShowing = false;
         frame.SetActive(false);
 
         

@@ -20,8 +20,7 @@ public class MiniGameScript : MonoBehaviour
 
     public void OnInteract()
     {
-        // The exclamation object is turned on here rather than off.
-        exclaimation.SetActive(true);
+        exclaimation.SetActive(false);
         MiniGame.SetActive(true);
         playerMovement.enabled = false;
         plankSpawner.UpdatePlanksText();

@@ -213,7 +213,10 @@ public class PlayerInteraction : MonoBehaviour
         if (npcInRange != null)
         {
             PantherScript npcInteraction = npcInRange.GetComponent<PantherScript>();
+            if (npcInteraction != null)
+            {
                 npcInteraction.OnInteract();
+            }
         }
     }
     private void InteractWithMinigame()
@@ -221,7 +224,10 @@ public class PlayerInteraction : MonoBehaviour
         if (npcInRange != null)
         {
             MiniGameScript npcInteraction = npcInRange.GetComponent<MiniGameScript>();
-            npcInteraction.OnInteract();
+            if (npcInteraction != null)
+            {
+                npcInteraction.OnInteract();
+            }
         }
     }
 }

@@ -64,8 +64,11 @@ public class RandomDamageGenerator : MonoBehaviour
         float centerX = textureWidth * 0.5f;
         float centerY = textureHeight * 0.5f;
         // Regenerates with fresh noise offsets until one pass damages at least minDamagePercentage
-        // of the pixels. For 256x256 and 0.3 that is 19661 of 65536 pixels.
-        while (currentDamagePercentage < minDamagePercentage)
+        // of the pixels. For 256x256 and 0.3 that is 19661 of 65536 pixels. Edge pixels cap what a
+        // pass can reach, so after maxPasses passes the last one is kept.
+        const int maxPasses = 100;
+        int passes = 0;
+        while (currentDamagePercentage < minDamagePercentage && passes++ < maxPasses)
         {
             float offsetX = Random.Range(0f, 10000f);
             float offsetY = Random.Range(0f, 10000f);

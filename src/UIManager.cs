@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -34,13 +35,16 @@ public class UIManager : MonoBehaviour
 
 
     /// <summary>
-    /// Escape closes the dialogue panel and frees movement from any state.
+    /// Escape closes the dialogue panel and the clue prompt, shows the starting overlay again and
+    /// frees movement from any state.
     /// </summary>
     void Update()
     {
         if (Input.GetKeyDown(exitKey))
         {
             uiPanel.SetActive(false);
+            clueDialogue.SetActive(false);
+            startingOverlay.SetActive(true);
             playerMovement.UnlockMovement();
 
         }
@@ -69,9 +73,9 @@ public class UIManager : MonoBehaviour
 
         // Remove leading/trailing whitespace
         trustName = parts[0].Trim();
-        // Parsed with the current culture's number format. A missing comma or a bad number throws
-        // after trustName is stored, so the previous multiplier stays.
-        multiplier = float.Parse(parts[1].Trim());
+        // Parsed with a dot as the decimal point, whatever the culture. A missing comma or a bad
+        // number throws after trustName is stored, so the previous multiplier stays.
+        multiplier = float.Parse(parts[1].Trim(), CultureInfo.InvariantCulture);
 
 
 
@@ -89,13 +93,11 @@ public class UIManager : MonoBehaviour
            
             Debug.Log(trustName + "," + multiplier);
             TrustValues.multiplierPT = multiplier;
-            TrustValues.multiplierVT = multiplier;
 
         }
         if (trustName == "VT")
         {
             TrustValues.multiplierVT = multiplier;
-            TrustValues.multiplierPT = multiplier;
         }
             BGMusic.instance.playSFX(Resources.Load<AudioClip>("Button"));
 
@@ -205,6 +207,7 @@ public class UIManager : MonoBehaviour
         if (!finalOption)
         {
             
+            StopAllCoroutines();
             StartCoroutine(Typing(ending1));
             option1Button.SetText("exit", true);
             option2Button.SetText("exit", true);
@@ -237,6 +240,7 @@ public class UIManager : MonoBehaviour
         if (!finalOption)
         {
             
+            StopAllCoroutines();
             StartCoroutine(Typing(ending2));
             option1Button.SetText("exit", true);
             option2Button.SetText("exit", true);
@@ -277,6 +281,7 @@ public class UIManager : MonoBehaviour
             int planks = UnityEngine.Random.Range(5, 10);
             int currentPlanks = TrustValues.getPlanksCount();
             TrustValues.setPlanksCount(planks + currentPlanks);
+            StopAllCoroutines();
             mainDialogue.text = "Getting planks to repair fence";
             option1B.interactable = false;
             option2B.interactable = false;

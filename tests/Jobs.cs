@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -44,7 +45,14 @@ public class Jobs : SceneTest
         Assert.Equal(15f, TrustValues.villageTrust);
         Run("click Option1", "key E");
         Assert.Null(Find("Dialogue"));
-        Run("goto NPC2", "key E", "click Option2", "key Escape");
+        // An option clicked while the first line is still typing replaces it.
+        Run("goto NPC2");
+        Host.Hold(KeyCode.E);
+        Host.Frame();
+        Host.Release(KeyCode.E);
+        Run("click Option2");
+        Assert.Equal("The villager glare. \"So, you’re siding with the beast?\"", Text("MainDialogue"));
+        Run("key Escape");
         Assert.Null(Find("Dialogue"));
         Assert.Equal(0f, TrustValues.villageTrust);
     }
@@ -69,25 +77,41 @@ public class Jobs : SceneTest
     [Fact]
     public void Only_the_days_clue_is_out_and_accepting_it_scales_trust_until_rejected()
     {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = CultureInfo.GetCultureInfo("de-DE");
         Assert.Null(Find("D21"));
         Run("goto D11", "key E");
         Assert.StartsWith("Jagged claw marks", Text("ClueText"));
         Assert.Equal("Use this evidence", Label("Accept"));
         Run("click Accept", "goto Panther", "key E", "click Option1");
+        CultureInfo.CurrentCulture = culture;
         Assert.Equal(22.5f, TrustValues.pantherTrust);
-        Assert.Equal(1.5f, TrustValues.multiplierVT);
+        Assert.Equal(1f, TrustValues.multiplierVT);
         Run("goto D11", "key E", "click Reject");
         Assert.Equal(1f, TrustValues.multiplierPT);
         Assert.Equal(1f, TrustValues.multiplierVT);
+        // The key reaches the clue entered last, though the fence's or the panther's trigger is still held.
+        foreach (string first in new[] { "Fence", "Panther" })
+        {
+            Run("goto " + first);
+            Find("D11").transform.position = Position("Player");
+            Run("key E");
+            Assert.NotNull(Find("ClueDialogue"));
+            Run("click Reject");
+        }
     }
 
     [Fact]
-    public void Berries_are_picked_up_then_placed_once()
+    public void Berries_are_picked_up_then_placed_once_and_feed_the_panther()
     {
+        Object.FindObjectOfType<TrustValues>().coverage.coveragePercentage = 100;
+        TrustValues.pantherTrust = -100;
         Run("goto Berries", "key E", "goto PlaceBerries", "key E");
         Assert.Equal("Berries Placed", Text("BerryText"));
         Run("key E");
         Assert.Equal("No Berries to place", Text("BerryText"));
+        Run("click EndDay");
+        Assert.Equal("No Sheep Killed", Text("FinalDayText"));
     }
 
     [Fact]

@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -43,15 +45,23 @@ public class Rules : SceneTest
     }
 
     [Fact]
-    public void A_clue_sets_both_multipliers_only_for_a_trust_it_names()
+    public void A_clue_sets_the_multiplier_of_the_trust_it_names_and_no_other()
     {
         var ui = Object.FindObjectOfType<UIManager>();
         ui.processClue(new List<string> { "clue", "use", "hide", "VT, 2" });
         ui.acceptClue();
-        Assert.Equal(2f, TrustValues.multiplierPT);
+        Assert.Equal(1f, TrustValues.multiplierPT);
         ui.processClue(new List<string> { "clue", "use", "hide", "XX,3" });
         ui.acceptClue();
         Assert.Equal(2f, TrustValues.multiplierVT);
+    }
+
+    [Fact]
+    public void Damage_out_of_reach_of_one_pass_still_lets_the_mini_game_open()
+    {
+        Object.FindObjectOfType<MiniGameScript>().MiniGame.GetComponent<RandomDamageGenerator>().minDamagePercentage = 1;
+        Assert.True(Task.Run(() => Run("goto Fence", "key E")).Wait(TimeSpan.FromSeconds(30)));
+        Assert.NotNull(Find("FenceImage"));
     }
 
     [Fact]

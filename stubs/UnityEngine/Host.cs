@@ -173,6 +173,8 @@ namespace UnityEngine
             Advance(routine);
         }
 
+        internal static void StopCoroutines(MonoBehaviour owner) => routines.RemoveAll(r => r.owner == owner);
+
         /// <summary>Runs the routine to its next yield; it resumes on a later frame once its wait is over.</summary>
         private static void Advance(Routine routine)
         {

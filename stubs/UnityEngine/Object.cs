@@ -166,6 +166,8 @@ namespace UnityEngine
 
         public void StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine);
 
+        public void StopAllCoroutines() => Host.StopCoroutines(this);
+
         internal override Component Copy(GameObject owner)
         {
             var copy = (MonoBehaviour)base.Copy(owner);
