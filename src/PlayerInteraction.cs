@@ -11,7 +11,7 @@ public class PlayerInteraction : MonoBehaviour
     /// One slot is shared by every tag. Entering a second trigger replaces the first, so only the
     /// most recently entered object can be reached.
     /// </summary>
-    private GameObject npcInRange;
+    private GameObject objectInRange;
     private bool canInteract;
     private bool canInteractPanther;
     private bool canInteractMinigame;
@@ -38,7 +38,7 @@ public class PlayerInteraction : MonoBehaviour
     }
     /// <summary>
     /// Each check is independent, so one key press runs every handler whose flag is set. Each
-    /// handler then looks for its own component on npcInRange.
+    /// handler then looks for its own component on objectInRange.
     /// </summary>
     private void Update()
     {
@@ -79,78 +79,78 @@ public class PlayerInteraction : MonoBehaviour
     {
         if (collision.CompareTag("NPC"))
         {
-            npcInRange = collision.gameObject;
+            objectInRange = collision.gameObject;
             canInteract = true;
             UIManager.ShowInteractPrompt(); 
         }
         if (collision.CompareTag("Panther"))
         {
-            npcInRange = collision.gameObject;
+            objectInRange = collision.gameObject;
             canInteractPanther = true;
         }
         if (collision.CompareTag("MiniGame"))
         {
-            npcInRange = collision.gameObject;
+            objectInRange = collision.gameObject;
             canInteractMinigame = true;
         }
         if (collision.CompareTag("Clue"))
         {
-            npcInRange = collision.gameObject;
+            objectInRange = collision.gameObject;
             canInteractClue = true;
         }
         if (collision.CompareTag("Berries"))
         {
-            npcInRange = collision.gameObject;
+            objectInRange = collision.gameObject;
             canCollectBerries = true;
             Debug.Log("Berries true");
 
         }
         if (collision.CompareTag("PlaceBerries"))
         {
-            npcInRange = collision.gameObject;
+            objectInRange = collision.gameObject;
             canPlaceBerries = true;
 
         }
     }
 
     /// <summary>
-    /// A flag is cleared only when the object leaving is the one held in npcInRange. Leaving an
+    /// A flag is cleared only when the object leaving is the one held in objectInRange. Leaving an
     /// object that was already replaced keeps its flag as it was.
     /// </summary>
     void OnTriggerExit2D(Collider2D collision)
     {
-        if (collision.CompareTag("NPC") && collision.gameObject == npcInRange)
+        if (collision.CompareTag("NPC") && collision.gameObject == objectInRange)
         {
-            npcInRange = null;
+            objectInRange = null;
             canInteract = false;
             UIManager.HideInteractPrompt();
             
         }
-        if (collision.CompareTag("Panther") && collision.gameObject == npcInRange)
+        if (collision.CompareTag("Panther") && collision.gameObject == objectInRange)
         {
-            npcInRange = null;
+            objectInRange = null;
             canInteractPanther = false;
         }
-        if (collision.CompareTag("MiniGame") && collision.gameObject == npcInRange)
+        if (collision.CompareTag("MiniGame") && collision.gameObject == objectInRange)
         {
-            npcInRange = null;
+            objectInRange = null;
             canInteractMinigame = false;
         }
-        if (collision.CompareTag("Clue") && collision.gameObject == npcInRange)
+        if (collision.CompareTag("Clue") && collision.gameObject == objectInRange)
         {
-            npcInRange = null;
+            objectInRange = null;
             canInteractClue = false;
         }
-        if (collision.CompareTag("Berries") && collision.gameObject == npcInRange)
+        if (collision.CompareTag("Berries") && collision.gameObject == objectInRange)
         {
-            npcInRange = null;
+            objectInRange = null;
             canCollectBerries = false;
             Debug.Log("leaving berries");
 
         }
-        if (collision.CompareTag("PlaceBerries") && collision.gameObject == npcInRange)
+        if (collision.CompareTag("PlaceBerries") && collision.gameObject == objectInRange)
         {
-            npcInRange = null;
+            objectInRange = null;
             canPlaceBerries = false;
 
         }
@@ -162,9 +162,9 @@ public class PlayerInteraction : MonoBehaviour
     /// </summary>
     private void InteractToPlaceBerries()
     {
-        if (npcInRange != null)
+        if (objectInRange != null)
         {
-            CollectBerries berriesInteraction = npcInRange.GetComponent<CollectBerries>();
+            CollectBerries berriesInteraction = objectInRange.GetComponent<CollectBerries>();
             if (berriesInteraction != null)
             {
                 berriesInteraction.placeBerries();
@@ -174,9 +174,9 @@ public class PlayerInteraction : MonoBehaviour
 
     private void InteractWithBerries()
     {
-        if (npcInRange != null)
+        if (objectInRange != null)
         {
-            CollectBerries berriesInteraction = npcInRange.GetComponent<CollectBerries>();
+            CollectBerries berriesInteraction = objectInRange.GetComponent<CollectBerries>();
             if (berriesInteraction != null)
             {
                 Debug.Log(canCollectBerries);
@@ -187,9 +187,9 @@ public class PlayerInteraction : MonoBehaviour
     }
     private void InteractWithClue()
     {
-        if (npcInRange != null)
+        if (objectInRange != null)
         {
-            ClueScript clueInteraction = npcInRange.GetComponent<ClueScript>();
+            ClueScript clueInteraction = objectInRange.GetComponent<ClueScript>();
             if (clueInteraction != null)
             {
                 clueInteraction.OnInteract();
@@ -198,9 +198,9 @@ public class PlayerInteraction : MonoBehaviour
     }
     private void InteractWithNPC()
     {
-        if (npcInRange != null)
+        if (objectInRange != null)
         {
-            NPC npcInteraction = npcInRange.GetComponent<NPC>();
+            NPC npcInteraction = objectInRange.GetComponent<NPC>();
             if (npcInteraction != null)
             {
                 npcInteraction.OnInteract();
@@ -210,23 +210,23 @@ public class PlayerInteraction : MonoBehaviour
 
     private void InteractWithPanther()
     {
-        if (npcInRange != null)
+        if (objectInRange != null)
         {
-            PantherScript npcInteraction = npcInRange.GetComponent<PantherScript>();
-            if (npcInteraction != null)
+            PantherScript pantherInteraction = objectInRange.GetComponent<PantherScript>();
+            if (pantherInteraction != null)
             {
-                npcInteraction.OnInteract();
+                pantherInteraction.OnInteract();
             }
         }
     }
     private void InteractWithMinigame()
     {
-        if (npcInRange != null)
+        if (objectInRange != null)
         {
-            MiniGameScript npcInteraction = npcInRange.GetComponent<MiniGameScript>();
-            if (npcInteraction != null)
+            MiniGameScript miniGameInteraction = objectInRange.GetComponent<MiniGameScript>();
+            if (miniGameInteraction != null)
             {
-                npcInteraction.OnInteract();
+                miniGameInteraction.OnInteract();
             }
         }
     }
