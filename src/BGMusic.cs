@@ -66,10 +66,9 @@ public class BGMusic : MonoBehaviour
     /// </summary>
     public void PlayMusic(AudioClip audioclip)
     {
-        AudioSource bgMusic = audioSource;
-        bgMusic.clip = audioclip;
-        bgMusic.Play();
-        bgMusic.loop = true;
+        audioSource.clip = audioclip;
+        audioSource.Play();
+        audioSource.loop = true;
 
     }
 

@@ -77,7 +77,7 @@ public class PixelBasedCoverage : MonoBehaviour
         // Compute final coverage
         if (totalHolePixels > 0)
         {
-            coveragePercentage = (float)coveredHolePixels / (float)totalHolePixels * 100f;
+            coveragePercentage = (float)coveredHolePixels / totalHolePixels * 100f;
         }
 
         Debug.Log(
